@@ -5,7 +5,7 @@ using CodeStage.AntiCheat.ObscuredTypes;
 public class GameControler : MonoBehaviour
 {
     public const int MAX_SCORE = 9999;
-    public ObscuredInt MAX_HEALTH = 300;
+    public ObscuredInt MAX_HEALTH = 3;
 
     public Text scoreLabel;
     public Text hintLabel;
