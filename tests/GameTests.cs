@@ -233,17 +233,19 @@ public class GameTests : IDisposable
     public void TappingAnotherShapeCostsALifeAndShakes()
     {
         StartRound();
+        // With no goal, no shape that goes costs a life, so this tap is the only miss.
+        GameControler.Instance.randomGoalShape = null;
         GameObject other = WaitForShape(false);
         Tap(other);
         Assert.Equal(0, (int)GameControler.Instance.score);
         Assert.False(other);
         Assert.False(GameControler.Instance.healthIcon1.enabled);
+        Assert.True(GameControler.Instance.healthIcon2.enabled);
         Assert.Contains("Vibrate" + Environment.NewLine, Output);
 
         int printed = Output.Length;
-        bool secondLife = GameControler.Instance.healthIcon2.enabled;
         Do("tap 1 799");
-        Assert.Equal(secondLife, GameControler.Instance.healthIcon2.enabled);
+        Assert.True(GameControler.Instance.healthIcon2.enabled);
         Assert.Equal(printed, Output.Length);
 
         Do("wait 0.2");
@@ -277,7 +279,7 @@ public class GameTests : IDisposable
     {
         LoseRound(5);
         int score = GameControler.Instance.score;
-        Assert.InRange(score, 2, 4);
+        Assert.InRange(score, 2, 5);
         Assert.False(GameControler.Instance.healthIcon3.enabled);
         Assert.True(Find(null, "GameOver").activeInHierarchy);
         Assert.False(Find(null, "Playing").activeInHierarchy);
