@@ -31,9 +31,9 @@ public static class Program
     {
         string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         string command = words.Length > 0 ? words[0] : "";
-        float x = 0;
-        float y = 0;
-        KeyCode key = KeyCode.None;
+        float x;
+        float y;
+        KeyCode key;
         if (command == "press" && words.Length == 2)
         {
             if (!Scenes.Press(words[1]))

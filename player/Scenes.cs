@@ -26,12 +26,9 @@ public static class Scenes
     // Clicks the button of that name on an active panel, as its OnClick would.
     public static bool Press(string name)
     {
-        foreach ((GameObject button, Action onClick) in buttons.Where(pair => pair.button.activeInHierarchy && pair.button.name == name).ToList())
-        {
-            onClick();
-            return true;
-        }
-        return false;
+        Action onClick = buttons.FirstOrDefault(pair => pair.button.activeInHierarchy && pair.button.name == name).onClick;
+        onClick?.Invoke();
+        return onClick != null;
     }
 
     static void BuildMainMenu()
