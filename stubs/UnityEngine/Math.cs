@@ -73,17 +73,8 @@ namespace UnityEngine
 
     public struct Rect
     {
-        public float x;
-        public float y;
-        public float width;
-        public float height;
-
         public Rect(float x, float y, float width, float height)
         {
-            this.x = x;
-            this.y = y;
-            this.width = width;
-            this.height = height;
         }
     }
 
@@ -144,7 +135,7 @@ namespace UnityEngine
 
         public static int Range(int min, int max)
         {
-            return max <= min ? min : random.Next(min, max);
+            return random.Next(min, max);
         }
     }
 }
