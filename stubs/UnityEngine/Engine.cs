@@ -85,14 +85,14 @@ namespace UnityEngine
                 pendingLevel = null;
                 SceneBuilder(Application.loadedLevelName);
             }
-            foreach (MonoBehaviour behaviour in Live().Where(behaviour => !behaviour.started).ToList())
+            foreach (MonoBehaviour behaviour in behaviours.Where(behaviour => IsLive(behaviour) && !behaviour.started).ToList())
             {
                 behaviour.started = true;
                 Send(behaviour, "Start");
             }
-            foreach (MonoBehaviour behaviour in Live().Where(behaviour => behaviour.started).ToList())
+            foreach (MonoBehaviour behaviour in behaviours.Where(behaviour => behaviour.started).ToList())
             {
-                if (behaviour.enabled && behaviour.gameObject.activeInHierarchy)
+                if (IsLive(behaviour))
                 {
                     Send(behaviour, "Update");
                 }
@@ -118,9 +118,9 @@ namespace UnityEngine
             destroyQueue.Clear();
         }
 
-        static IEnumerable<MonoBehaviour> Live()
+        static bool IsLive(MonoBehaviour behaviour)
         {
-            return behaviours.Where(behaviour => behaviour.enabled && behaviour.gameObject.activeInHierarchy);
+            return behaviour.enabled && behaviour.gameObject.activeInHierarchy;
         }
 
         static Call NextDue()
