@@ -7,11 +7,13 @@ public class CameraShake : MonoBehaviour {
     public float magnitude = 0.1f; // how far will it shake
     public bool IsCameraShake;
     public static CameraShake Instance;
+    Vector3 originalCamPos;
 
     void Start()
     {
         IsCameraShake = false;
         Instance = this;
+        originalCamPos = Camera.main.transform.position;
     }
 
     /// <summary>
@@ -38,7 +40,7 @@ public class CameraShake : MonoBehaviour {
 
     /// <summary>
     /// Shakes the camera around the origin on x and y, keeping its z. The camera goes back to its
-    /// starting position when the shake ends.
+    /// position from the start of the scene when the shake ends, even after a restarted shake.
     /// </summary>
     IEnumerator Shake ()
     {
@@ -48,8 +50,6 @@ public class CameraShake : MonoBehaviour {
         float randomStartX = Random.Range(-1000f,1000f);
         float randomStartY = Random.Range(-1000f,1000f);
 
-        Vector3 originalCamPos = Camera.main.transform.position;
-        
         while (elapsed < duration) {
             
             elapsed += Time.deltaTime;           

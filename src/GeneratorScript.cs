@@ -51,7 +51,7 @@ public class GeneratorScript : MonoBehaviour
             GameObject gameShape = Instantiate(shapePrefab);
             float targetHalfHeight = gameShape.GetComponent<Renderer>().bounds.size.y / 2f;
             float targetHalfWidth = gameShape.GetComponent<Renderer>().bounds.size.x / 2f;
-            float topPoint = _cameraWidth / 2f - 0.33f;
+            float topPoint = _cameraHeight / 2f - 0.33f;
             float rightPoint = _cameraWidth / 2f - targetHalfWidth;
             float heightPoint = _cameraHeight / 2f - targetHalfHeight;
             float posX = Random.Range(-rightPoint, rightPoint);

@@ -37,9 +37,16 @@ namespace UnityEngine
             return copy;
         }
 
-        public static void Destroy(GameObject obj)
+        public static void Destroy(Object obj)
         {
-            Engine.destroyQueue.Add(obj);
+            if (obj is GameObject gameObject)
+            {
+                Engine.destroyQueue.Add(gameObject);
+            }
+            else
+            {
+                obj.destroyed = true;
+            }
         }
 
         public static void DestroyImmediate(GameObject obj)
