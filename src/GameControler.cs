@@ -190,11 +190,11 @@ public class GameControler : MonoBehaviour
     /// </summary>
     void UpdateScore()
     {
-        if ((int)score <= 0)
+        if (score <= 0)
         {
             score = 0;
         }
-        if((int)score > MAX_SCORE)
+        if(score > MAX_SCORE)
         {
             score = MAX_SCORE;
         }
@@ -217,17 +217,17 @@ public class GameControler : MonoBehaviour
     /// </summary>
     public void UpdateHealth()
     {
-        if ((int)health == 3)
+        if (health == 3)
         {
             health--;
             healthIcon1.enabled = false;
         }
-        else if ((int)health == 2)
+        else if (health == 2)
         {
             health--;
             healthIcon2.enabled = false;
         }
-        else if ((int)health <= 1)
+        else if (health <= 1)
         {
             health--;
             healthIcon3.enabled = false;

@@ -21,7 +21,7 @@ public class UIManagerPlaying : MonoBehaviour
 	/// <summary>
 	/// The high score is held as an ObscuredInt so it does not sit in memory as a plain int.
 	/// </summary>
-	public CodeStage.AntiCheat.ObscuredTypes.ObscuredInt highScore;
+	public ObscuredInt highScore;
 
 	// static
 	public static UIManagerPlaying Instance;
@@ -137,7 +137,7 @@ public class UIManagerPlaying : MonoBehaviour
 	{
 		// A negative score is clamped to 0 in the controller itself, not just in the labels, and
 		// CheckingHighScore reads it afterwards.
-		if (((int)GameControler.Instance.score) < 0)
+		if (GameControler.Instance.score < 0)
 			GameControler.Instance.score = 0;
 		
 		scorePause.text = GameControler.Instance.score.ToString();
@@ -163,8 +163,8 @@ public class UIManagerPlaying : MonoBehaviour
 	void CheckingHighScore()
 	{
 		// DoGameOver calls UpdateScoreLabel first, so this score is never negative.
-		int score = (int)GameControler.Instance.score;
-		if (score > (int)highScore)
+		int score = GameControler.Instance.score;
+		if (score > highScore)
 		{
 			//save highScore
 			ObscuredPrefs.SetInt(HIGH_SCORE_SAVE_NAME,score);
