@@ -37,8 +37,7 @@ public class AdmobManager : MonoBehaviour
 
     void RequestBanner(AdPosition position)
     {
-        string adUnitId = bannerId;
-        bannerView = new BannerView(adUnitId, AdSize.Banner, position);
+        bannerView = new BannerView(bannerId, AdSize.Banner, position);
         AdRequest request = new AdRequest.Builder().Build();
         bannerView.LoadAd(request);
     }
@@ -49,8 +48,7 @@ public class AdmobManager : MonoBehaviour
     /// </summary>
     void RequestInterstitial()
     {
-        string adUnitFullScreenId = bannerFullId;
-        interstitial = new InterstitialAd(adUnitFullScreenId);
+        interstitial = new InterstitialAd(bannerFullId);
         AdRequest requestFullScreen = new AdRequest.Builder().Build();
         interstitial.LoadAd(requestFullScreen);
     }

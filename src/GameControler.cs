@@ -158,8 +158,7 @@ public class GameControler : MonoBehaviour
             // A zero-direction ray tests only the touched point, so it picks the collider under
             // the finger.
             Vector2 localPoint = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-            Vector2 rayDir = Vector2.zero;
-            RaycastHit2D hitObj = Physics2D.Raycast(localPoint, rayDir);
+            RaycastHit2D hitObj = Physics2D.Raycast(localPoint, Vector2.zero);
             if (hitObj.collider != null && hitObj.collider.gameObject.CompareTag("Shape"))
             {
                 // Any tapped shape is removed, right or wrong. Only the goal shape adds score.
