@@ -157,8 +157,8 @@ public class GameControler : MonoBehaviour
         {
             // A zero-direction ray tests only the touched point, so it picks the collider under
             // the finger.
-            Vector2 localPoint = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-            RaycastHit2D hitObj = Physics2D.Raycast(localPoint, Vector2.zero);
+            Vector2 worldPoint = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+            RaycastHit2D hitObj = Physics2D.Raycast(worldPoint, Vector2.zero);
             if (hitObj.collider != null && hitObj.collider.gameObject.CompareTag("Shape"))
             {
                 // Any tapped shape is removed, right or wrong. Only the goal shape adds score.

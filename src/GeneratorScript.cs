@@ -86,11 +86,11 @@ public class GeneratorScript : MonoBehaviour
         {
             float shapeHalfHeight = shape.GetComponent<Renderer>().bounds.size.y / 2f;
             float shapeHalfWidth = shape.GetComponent<Renderer>().bounds.size.x / 2f;
-            float shapeLeftPoint = shape.transform.position.x + shapeHalfWidth;
-            float shapeRightPoint = shape.transform.position.x - shapeHalfWidth;
+            float shapeRightPoint = shape.transform.position.x + shapeHalfWidth;
+            float shapeLeftPoint = shape.transform.position.x - shapeHalfWidth;
             float shapeTopPoint = shape.transform.position.y + shapeHalfHeight;
             float shapeBotPoint = shape.transform.position.y - shapeHalfHeight;
-            if(posX + targetHalfWidth >= shapeRightPoint && posX - targetHalfWidth <= shapeLeftPoint
+            if(posX + targetHalfWidth >= shapeLeftPoint && posX - targetHalfWidth <= shapeRightPoint
                 && posY + targetHalfHeight >= shapeBotPoint && posY - targetHalfHeight <= shapeTopPoint)
             {
                 IsGood = false;
